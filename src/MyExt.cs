@@ -52,7 +52,7 @@ public class MyExt : ContentSource
     {
         XmlDocument doc = GetRssFeed(s_SourceUrl);         
     
-        XmlElement item = (XmlElement) doc.LastChild["channel"]["item"];
+        XmlElement item = doc.LastChild["channel"]["item"];
         string title = item["title"].InnerText;
         string c = item["content:encoded"].InnerText;
         string url = item["guid"].InnerText;
