@@ -54,10 +54,10 @@ public class MyExt : ContentSource
     
         XmlElement item = doc.LastChild["channel"]["item"];
         string title = item["title"].InnerText;
-        string c = item["content:encoded"].InnerText;
+        string verse = item["content:encoded"].InnerText;
         string url = item["guid"].InnerText;
 
-        content = string.Format(s_FormatString, url, title, c);
+        content = string.Format(s_FormatString, url, title, verse);
 
         return DialogResult.OK;
     }
